@@ -275,9 +275,7 @@ public class Menu : MonoBehaviour
 	void CheckMusic()
 	{
 		if (music==true) {
-			// MusicOn goes to 1 when music is true. By the check below that stops playback, so the
-			// int and the bool have opposite meanings here.
-			PlayerPrefs.SetInt ("MusicOn", 1);
+			PlayerPrefs.SetInt ("MusicOn", 0);
 			musicon.gameObject.SetActive (true);
 			musicoff.gameObject.SetActive (false);
 			PlayerPrefs.SetString ("music", music.ToString ());
@@ -285,7 +283,7 @@ public class Menu : MonoBehaviour
 			print (music);
 		}
 		if (music==false) {
-			PlayerPrefs.SetInt ("MusicOn", 0);
+			PlayerPrefs.SetInt ("MusicOn", 1);
 			musicon.gameObject.SetActive (false);
 			musicoff.gameObject.SetActive (true);
 			PlayerPrefs.SetString ("music", music.ToString ());
@@ -303,13 +301,13 @@ public class Menu : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Saves the sound flag as SoundOn (1 when true) and as the "sound" string. Button clicks play
+	/// Saves the sound flag as SoundOn (0 when true) and as the "sound" string. Button clicks play
 	/// their click only when SoundOn is 0.
 	/// </summary>
 	void CheckSound()
 	{
 		if (sound==true) {
-			PlayerPrefs.SetInt ("SoundOn", 1);
+			PlayerPrefs.SetInt ("SoundOn", 0);
 			soundon.gameObject.SetActive (true);
 			soundoff.gameObject.SetActive (false);
 			PlayerPrefs.SetString ("sound", sound.ToString ());
@@ -317,7 +315,7 @@ public class Menu : MonoBehaviour
 			print (sound);
 		}
 		if (sound==false) {
-			PlayerPrefs.SetInt ("SoundOn", 0);
+			PlayerPrefs.SetInt ("SoundOn", 1);
 			soundon.gameObject.SetActive (false);
 			soundoff.gameObject.SetActive (true);
 			PlayerPrefs.SetString ("sound", sound.ToString ());
@@ -329,13 +327,12 @@ public class Menu : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{if (Input.GetKeyDown (KeyCode.Escape)) {
-			// Escape re-activates the quit dialog only if it is already active. Otherwise, when
-			// the settings panel is open, it closes that panel after the same 0.5 s delay used by
-			// the close button.
-			if (QuitObj.gameObject.activeInHierarchy) {
+			// Escape opens the quit dialog while the settings panel is closed. When the panel is
+			// open, it closes the panel after the same 0.5 s delay used by the close button.
+			if (!settingspanel.gameObject.activeInHierarchy) {
 				QuitObj.gameObject.SetActive (true);
 
-			} else if (settingspanel.gameObject.activeInHierarchy) {
+			} else {
 				if (PlayerPrefs.GetInt ("SoundOn") == 0) {
 					gameObject.GetComponent<AudioSource> ().PlayOneShot (ButtonActionSound);
 				}

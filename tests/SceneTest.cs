@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,8 +13,16 @@ public abstract class SceneTest
 		BusSelection.bus = 1;
 	}
 
+	/// <summary>As the example's command line: the scene, Key=Value settings, then the steps.</summary>
+	protected static void Play(params string[] args) => Program.Main(args);
+
 	/// <summary>The scene's script of that type, as the example built it.</summary>
 	protected static T Script<T>() where T : MonoBehaviour => Object.FindObjectOfType<T>();
 
+	/// <summary>The scene's object of that name, shown or hidden.</summary>
+	protected static GameObject Named(string name) => Engine.objects.First(g => g.name == name);
+
 	protected static int Int(string key) => PlayerPrefs.GetInt(key);
+
+	protected static string Scene => Application.loadedLevelName;
 }
