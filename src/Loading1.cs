@@ -41,11 +41,9 @@ public class Loading1 : MonoBehaviour {
         {
             PlayerPrefs.SetInt("UnlockedLevels", 1);
         }
-        // This key is LanguageSelected, while the texts below read SelectedLanguage. Only the
-        // shown code is described here.
-        if (!PlayerPrefs.HasKey("LanguageSelected"))
+        if (!PlayerPrefs.HasKey("SelectedLanguage"))
         {
-            PlayerPrefs.SetInt("LanguageSelected", 0);
+            PlayerPrefs.SetInt("SelectedLanguage", 0);
         }
 
         // All eight bus colours are set together, so checking Bus1Color alone stands for the whole
