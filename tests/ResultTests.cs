@@ -51,14 +51,16 @@ public class LevelCompleteTests : SceneTest
 		Assert.Equal("LevelSelection", Scene);
 	}
 
-	[Fact]
-	public void HomeMoreGamesAndEscape()
+	[Theory]
+	[InlineData("LevelComplete", "MoreGames", "LevelCompFun:Home")]
+	[InlineData("LevelFailed", "FailedFunctions:moregames", "FailedFunctions:Home")]
+	public void OnTheWinAndLossScreensMoreGamesOpensTheStorePageEscapeLeavesForLevelSelectionAndHomeForTheMenu(string scene, string moreGames, string home)
 	{
-		Play("LevelComplete", "MoreGames");
+		Play(scene, moreGames);
 		Assert.Equal("market://search?q=pub:daldaLor Entertainment", Engine.openedURL);
 		Program.Step("Escape");
 		Assert.Equal("LevelSelection", Scene);
-		Play("LevelComplete", "LevelCompFun:Home");
+		Play(scene, home);
 		Assert.Equal("Menu", Scene);
 	}
 }
@@ -98,16 +100,5 @@ public class LevelFailedTests : SceneTest
 		Play("LevelFailed", "SelectedLevel=7", "IntroLevelIsDone=1", "FailedFunctions:Retry");
 		Assert.Equal("Level7", Scene);
 		Assert.NotNull(Script<PickupTrigger>());
-	}
-
-	[Fact]
-	public void HomeMoreGamesAndEscape()
-	{
-		Play("LevelFailed", "FailedFunctions:moregames");
-		Assert.Equal("market://search?q=pub:daldaLor Entertainment", Engine.openedURL);
-		Program.Step("Escape");
-		Assert.Equal("LevelSelection", Scene);
-		Play("LevelFailed", "FailedFunctions:Home");
-		Assert.Equal("Menu", Scene);
 	}
 }
