@@ -27,8 +27,6 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object =>
 			Engine.Live().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
-
-		public override string ToString() => name;
 	}
 
 	public sealed class GameObject : Object
@@ -91,7 +89,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		internal override bool Alive => !destroyed && gameObject;
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();

@@ -45,7 +45,7 @@ namespace UnityEngine
 		public static void Log(object message) => Console.WriteLine(message);
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	public static class Input
 	{
