@@ -90,8 +90,8 @@ public static class Program
 	static bool Build(string scene)
 	{
 		bool built = Scenes.Build(scene);
-		foreach (var kv in settings.ToList()) Apply(kv, Engine.objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList());
-		settings.Clear();
+		var scripts = Engine.objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+		foreach (var kv in settings.ToList()) Apply(kv, scripts);
 		before.Add(new Snapshot());
 		return built;
 	}
