@@ -195,8 +195,8 @@ public class BusSelection : MonoBehaviour {
 		tcoins = PlayerPrefs.GetInt("TotalCoins");
 		CheckColorsLocks();
 		// bus must end up between 1 and 8, because every bus-indexed array is read at bus-1. A
-		// missing key reads as 0.
-		bus = PlayerPrefs.GetInt("SelectedBusNo");
+		// missing key means bus 1, the one that starts owned.
+		bus = PlayerPrefs.GetInt("SelectedBusNo", 1);
 		CheckBusNo();
 
 		OpenPatch();
@@ -228,6 +228,11 @@ public class BusSelection : MonoBehaviour {
 			PlayerPrefs.SetInt("Bus8Color",1);
 
 			
+		}
+		// Colour 1 is each bus's own finish and has no price tag, so every bus owns it.
+		for(int i = 1;i<=8;i++)
+		{
+			PlayerPrefs.SetInt("Bus"+i.ToString()+"Color1",1);
 		}
 
 		// This must be filled before SetUIResolution, which scales every GUITexture under this
@@ -668,6 +673,8 @@ public class BusSelection : MonoBehaviour {
 	public void  Buy()
 	{
 		string busnoString = "Bus"+bus.ToString();
+		// Colours bought on this screen have spent coins since Start read them.
+		tcoins = PlayerPrefs.GetInt("TotalCoins");
 		
 		// The two checks are disjoint because tcoins does not change between them. For example, a
 		// price of 2000 with 2500 coins stores 500 and marks "Bus{n}" as 1.

@@ -29,7 +29,7 @@ public class LevelSelectionTests : SceneTest
 	[Fact]
 	public void OpenLevelOnAnUnlockedLevelSavesItAndLoadsBusSelection()
 	{
-		Play("LevelSelection", "UnlockedLevels=3", "SelectedBusNo=1", "Bus1Color1=1", "OpenLevel:2");
+		Play("LevelSelection", "UnlockedLevels=3", "OpenLevel:2");
 		Assert.Equal(2, Int("SelectedLevel"));
 		Assert.Equal("BusSelection", Scene);
 	}
@@ -47,7 +47,7 @@ public class LevelSelectionTests : SceneTest
 	[Fact]
 	public void UnlockLevelsIsUnpaidUpCloseClosesThePanelAndUpgradeLoadsBusSelection()
 	{
-		Play("LevelSelection", "UnlockedLevels=4", "SelectedBusNo=1", "Bus1Color1=1", "LevelFunctions:UnlockLevels", "LevelFunctions:UPClose");
+		Play("LevelSelection", "UnlockedLevels=4", "LevelFunctions:UnlockLevels", "LevelFunctions:UPClose");
 		Assert.Equal(4, Int("UnlockedLevels"));
 		Assert.False(Script<LevelSelection>().UpgOBj.activeSelf);
 		Program.Step("LevelFunctions:Upgrade");
@@ -69,8 +69,16 @@ public class LevelSelectionTests : SceneTest
 
 public class BusSelectionTests : SceneTest
 {
-	static void Select(params string[] steps) => Play(new[] { "BusSelection", "SelectedBusNo=1", "Bus1Color1=1",
+	static void Select(params string[] steps) => Play(new[] { "BusSelection", "SelectedBusNo=1",
 		"busprices=0,2000,3000,4000,5000,6000,7000,8000" }.Concat(steps).ToArray());
+
+	[Fact]
+	public void AFreshSaveShowsTheFirstBusInItsOwnColourForNothing()
+	{
+		Play("BusSelection", "TotalCoins=500");
+		Assert.True(Script<BusSelection>().buses[0].activeSelf);
+		Assert.Equal((500, "BusSelection"), (Int("TotalCoins"), Scene));
+	}
 
 	[Fact]
 	public void BrowsingShowsOneBusWithItsLockAndPriceOrAvailable()
@@ -100,7 +108,7 @@ public class BusSelectionTests : SceneTest
 	[Fact]
 	public void BuyWithEnoughCoinsPaysAndUnlocksTheBus()
 	{
-		Select("TotalCoins=5000", "BusFunctions:Right", "Buy");
+		Select("TotalCoins=5400", "BusFunctions:Two", "BusFunctions:Right", "Buy");
 		Assert.Equal((3000, 1), (Int("TotalCoins"), Int("Bus2")));
 		Assert.False(Script<BusSelection>().lockimg.gameObject.activeSelf);
 	}
