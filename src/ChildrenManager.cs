@@ -91,7 +91,7 @@ public class ChildrenManager : MonoBehaviour
     {
         // This fills queuepos once a camera config exists. If PlayerObj is set in the Inspector,
         // it never runs.
-        if(PlayerObj==null)
+        if(PlayerObj==null && FindObjectOfType<RCCCarCameraConfig>()!=null)
         {
             PlayerObj = FindObjectOfType<RCCCarCameraConfig>().transform;
             GetBusQueuePoints();

@@ -235,7 +235,7 @@ public class ChildrenTest : MonoBehaviour
         {
 
             yield return new WaitForSeconds(0.85f);
-            var hold = Quaternion.Euler(newpoints[i].transform.rotation.x, newpoints[i].transform.rotation.y - 180, newpoints[i].transform.rotation.z);
+            var hold = Quaternion.Euler(newpoints[i].transform.eulerAngles.x, newpoints[i].transform.eulerAngles.y - 180, newpoints[i].transform.eulerAngles.z);
             StartCoroutine(MoveObject(gameObject.transform, transform.position, newpoints[i].transform.position, 1f, transform.rotation, hold));
             // The pause grows with the route, e.g. 7 points give 2.1 s per leg.
             yield return new WaitForSeconds(newpoints.Count * 0.3f);

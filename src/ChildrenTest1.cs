@@ -124,7 +124,7 @@ public class ChildrenTest1 : MonoBehaviour {
 			yield return new WaitForSeconds (1);
 			for (int n = 0; n < newpoints.Count; n++) {
 				yield return new WaitForSeconds (0.85f);
-				Quaternion rot = Quaternion.Euler (newpoints [n].transform.rotation.x, newpoints [n].transform.rotation.y - 180, newpoints [n].transform.rotation.z);
+				Quaternion rot = Quaternion.Euler (newpoints [n].transform.eulerAngles.x, newpoints [n].transform.eulerAngles.y - 180, newpoints [n].transform.eulerAngles.z);
 				StartCoroutine (MoveObject (gameObject.transform, transform.position, newpoints [n].transform.position, 1, gameObject.transform.rotation, rot));
 				yield return new WaitForSeconds (newpoints.Count*0.3f);
 				anim.SetBool ("walk", true);

@@ -86,10 +86,10 @@ public class PickupTrigger : MonoBehaviour
 			{
 				onetimecheck=true;
 				transform.parent.gameObject.SendMessage ("MoveTowardsBus");
-				// Destroy is deferred to the end of the frame, so the rest of this handler still
-				// runs. The onetimecheck guard keeps a second collider in the same frame from
-				// sending MoveTowardsBus again.
-				Destroy(gameObject);
+				// Destroy waits until the invokes below have run, so the rest of this handler still
+				// runs. The onetimecheck guard keeps a second collider from sending MoveTowardsBus
+				// again.
+				Destroy(gameObject, 2f);
 			}
 
 			// Bus numbers follow SelectedBusNo 1 to 8. Buses 1, 2 and 6 animate one door, and the

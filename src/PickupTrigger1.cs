@@ -49,11 +49,11 @@ public class PickupTrigger1 : MonoBehaviour
 
 			if(!onetimecheck)
 			{
-				// MoveTowardsBus is sent once. The destroy only takes effect after this frame, so
-				// the door and camera changes below still run.
+				// MoveTowardsBus is sent once. The destroy only takes effect after the invokes
+				// below, so the door and camera changes and DestroyCollider still run.
 				onetimecheck=true;
 				transform.parent.gameObject.SendMessage ("MoveTowardsBus");
-				Destroy(gameObject);
+				Destroy(gameObject, 5f);
 			}
 
 

@@ -20,9 +20,10 @@ namespace UnityEngine
 		public static bool operator ==(Object a, Object b) => a ? ReferenceEquals(a, b) : !b;
 		public static bool operator !=(Object a, Object b) => !(a == b);
 
-		public static void Destroy(Object o)
+		/// <summary>At the end of the frame, or of the first frame t seconds on.</summary>
+		public static void Destroy(Object o, float t = 0)
 		{
-			if (o) Engine.toDestroy.Add(o);
+			if (o) Engine.toDestroy.Add((o, Engine.now + t));
 		}
 
 		public static T FindObjectOfType<T>() where T : Object =>
@@ -106,6 +107,20 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 		public Quaternion rotation = Quaternion.identity;
 
+		/// <summary>The rotation in degrees, 0 to 360, as Quaternion.Euler takes them.</summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				var q = rotation;
+				double x = Math.Asin(Math.Clamp(-2 * (q.y * q.z - q.w * q.x), -1, 1));
+				double y = Math.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y));
+				double z = Math.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z));
+				float Degrees(double radians) => (float)((radians * 180 / Math.PI + 360) % 360);
+				return new Vector3(Degrees(x), Degrees(y), Degrees(z));
+			}
+		}
+
 		public Vector3 position
 		{
 			get => parentTransform == null ? localPosition : parentTransform.position + localPosition;
@@ -180,7 +195,7 @@ namespace UnityEngine
 		internal class Invocation { public MonoBehaviour owner; public string method; public double due; }
 
 		public static readonly List<GameObject> objects = new List<GameObject>();
-		internal static readonly List<Object> toDestroy = new List<Object>();
+		internal static readonly List<(Object o, double due)> toDestroy = new List<(Object, double)>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
@@ -262,8 +277,11 @@ namespace UnityEngine
 				if (!c.owner || !c.owner.gameObject.activeInHierarchy) coroutines.Remove(c);
 				else if (c.resumeFrame <= frame && c.resumeAt <= now + 1e-6) Advance(c);
 			}
-			foreach (var o in toDestroy.ToList()) DestroyNow(o);
-			toDestroy.Clear();
+			foreach (var d in toDestroy.Where(d => d.due <= now + 1e-6).ToList())
+			{
+				toDestroy.Remove(d);
+				DestroyNow(d.o);
+			}
 			keys.Clear();
 			var next = nextScene ?? (loading != null && loading.allowSceneActivation ? loading.scene : null);
 			if (next != null) Load(next);

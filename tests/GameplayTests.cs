@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -29,6 +31,7 @@ public class GameplayTests : SceneTest
 		Assert.Equal((1, 2), (Int("CanShowSteeringWheel"), Int("FirstTimePickedUp")));
 		Assert.All(doors, door => Assert.Equal(1, Named(door).GetComponent<Animator>().parameters["OpenDoor"]));
 		Assert.True(Named("Buttons").activeSelf && Named("Buttons1").activeSelf && Named("Buttons2").activeSelf);
+		Assert.False(Named("ColliderOBj").activeSelf);
 		Assert.Equal(1, camera.cameraChangeCount);
 	}
 
@@ -46,16 +49,26 @@ public class GameplayTests : SceneTest
 		Engine.TriggerEnter(trigger, bus);
 		Engine.Frame();
 		Assert.Single(Engine.coroutines, c => c.owner is ChildrenManager);
+		Engine.Run(2);
 		Assert.DoesNotContain(trigger, Engine.objects);
 	}
 
 	[Fact]
-	public void FewerChildrenThanStopsHideTheSpareStops()
+	public void TheQueueWaitsQuietlyForABusSpawnedLaterAndFewerChildrenThanStopsHideTheSpareStops()
 	{
 		PlayerPrefs.SetInt("IntroLevelIsDone", 1);
 		Engine.SceneBuilder = Scenes.Build;
 		Engine.Load("DriverScene");
 		Named("ChildC").SetActive(false);
+		Named("Bus").SetActive(false);
+		var log = new StringWriter();
+		var output = Console.Out;
+		Console.SetOut(log);
+		try { Engine.Run(1); }
+		finally { Console.SetOut(output); }
+		Assert.DoesNotContain("ChildrenManager.Update", log.ToString());
+		Assert.Empty(Script<ChildrenManager>().queuepos);
+		Named("Bus").SetActive(true);
 		Engine.Run(1);
 		Assert.Equal(new[] { "stop1", "stop2" }, Script<ChildrenManager>().queuepos.Select(stop => stop.name));
 		Assert.Equal(new[] { true, true, false, false, false }, Enumerable.Range(1, 5).Select(i => Named("stop" + i).activeSelf));
@@ -64,12 +77,15 @@ public class GameplayTests : SceneTest
 	[Fact]
 	public void CheckNewPointsWalksASeatedChildBackOutAlongItsMarkers()
 	{
-		Play("DriverScene", "IntroLevelIsDone=1", "SelectedBusNo=2", "enter", "wait:20", "CheckNewPoints");
+		Play("DriverScene", "IntroLevelIsDone=1", "SelectedBusNo=2", "enter", "wait:20");
+		Named("ChildAd2").transform.rotation = Quaternion.Euler(0, 90, 0);
+		Program.Step("CheckNewPoints");
 		var child = Script<ChildrenTest>();
 		Assert.Equal(new[] { "ChildA2", "ChildA1", "bustrigger", "stop1", "ChildAd1", "ChildAd2" }, child.newpoints.Select(point => point.name));
 		Program.Step("wait:20");
 		Assert.Null(child.transform.parent);
 		Assert.Equal(Named("ChildAd2").transform.position.ToString(), child.transform.position.ToString());
+		Assert.Equal(270, child.transform.eulerAngles.y, 0.1);
 		Assert.Equal(true, child.anim.parameters["walk"]);
 	}
 
@@ -89,6 +105,11 @@ public class GameplayTests : SceneTest
 		Assert.True(Named("Buttons").activeSelf);
 		Assert.Equal(0, Script<RCCCamManager>().cameraChangeCount);
 		Assert.All(Script<ChildrenManager1>().children, child => Assert.Equal(true, child.GetComponent<Animator>().parameters["sit"]));
+		Assert.False(Named("ColliderOBj").activeSelf);
+		Named("ChildAd2").transform.rotation = Quaternion.Euler(0, 90, 0);
+		Program.Step("CheckNewPoints");
+		Program.Step("wait:20");
+		Assert.Equal(270, Script<ChildrenTest1>().transform.eulerAngles.y, 0.1);
 	}
 
 	[Theory]
