@@ -21,7 +21,7 @@ public class InAppPurchaseManager : MonoBehaviour {
 		string[] arr = { "1", "2", "3" };
 
 
-		PlayerPrefsX.SetStringArray("pricesArrayKey", arr);
+		PlayerPrefsX.SetStringArray(pricesArrayKey, arr);
 
 		// This is the Google Play public key, which you can find in the Android Developer portal.
 
