@@ -8,7 +8,7 @@ public class Loading : MonoBehaviour {
 	public Image loading;
 	public Text per;
 	public Image morph;
-	float tt;
+	float fill;
 	public Sprite[] morphimg;
 
     public GameObject StoreHeaderForLang;
@@ -145,11 +145,11 @@ public class Loading : MonoBehaviour {
 			// The fill is i × 0.005, which only reaches 1 at i = 200, so morphimg needs at least
 			// 201 sprites to activate the scene from here.
 			per.text = (i / 2).ToString () + "%";
-			tt = i * 0.005f;
-			loading.GetComponent<Image>().fillAmount = tt;
+			fill = i * 0.005f;
+			loading.GetComponent<Image>().fillAmount = fill;
 			// If there are too few sprites, the fill never reaches 1 and LoadLevel after ten
 			// seconds becomes the only thing that activates the scene.
-			if (tt >= 1) 
+			if (fill >= 1) 
 			{
 				AsynObj.allowSceneActivation = true; 
 			}

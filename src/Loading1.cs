@@ -8,7 +8,7 @@ public class Loading1 : MonoBehaviour {
 	public Image loading;
 	public Text per;
 	public Image morph;
-	float tt;
+	float fill;
 	public Sprite[] morphimg;         // FirstTimeloadingForIntroLevel
 
     public GameObject StoreHeaderForLang;

@@ -8,7 +8,7 @@ public class LoadingNew : MonoBehaviour {
 	public Image loading;
 	public Text per;
 	public Image morph;
-	float tt;
+	float fill;
 	public Sprite[] morphimg;
 
     public GameObject StoreHeaderForLang;
@@ -151,9 +151,9 @@ public class LoadingNew : MonoBehaviour {
 			// s. morphimg needs more than 200 entries, otherwise the fill never reaches 1 and
 			// SelectLanguage never activates.
 			per.text = (i / 2).ToString () + "%";
-			tt = i * 0.005f;
-			loading.GetComponent<Image>().fillAmount = tt;
-			if (tt >= 1) 
+			fill = i * 0.005f;
+			loading.GetComponent<Image>().fillAmount = fill;
+			if (fill >= 1) 
 			{
 				AsynObj.allowSceneActivation = true; 
 			}
