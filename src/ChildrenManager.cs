@@ -65,24 +65,24 @@ public class ChildrenManager : MonoBehaviour
 
     }
 
-    int f;
+    int childIndex;
     IEnumerator MoveTowardsBus()
     {
         yield return new WaitForSeconds(2);
-        f = 0;
-        while (f < activechildren)
+        childIndex = 0;
+        while (childIndex < activechildren)
         {
             yield return new WaitForSeconds(0.4f);
-            activechilds[f].gameObject.GetComponent<Animator>().SetBool("walk", true);
-            activechilds[f].gameObject.GetComponent<Animator>().speed = 1.6f;
+            activechilds[childIndex].gameObject.GetComponent<Animator>().SetBool("walk", true);
+            activechilds[childIndex].gameObject.GetComponent<Animator>().speed = 1.6f;
             // The child arrives after 3 s. EnterIntoBus, sent 0.4 s later, waits 3 s itself, so
             // the walk to the bus begins at 3.4 s.
-            StartCoroutine(MoveObject(activechilds[f].gameObject.transform, activechilds[f].transform.position, queuepos[f].transform.position, 3f, activechilds[f].transform.rotation, queuepos[f].transform.rotation));
+            StartCoroutine(MoveObject(activechilds[childIndex].gameObject.transform, activechilds[childIndex].transform.position, queuepos[childIndex].transform.position, 3f, activechilds[childIndex].transform.rotation, queuepos[childIndex].transform.rotation));
 
             yield return new WaitForSeconds(0.4f);
-            activechilds[f].gameObject.SendMessage("EnterIntoBus");
+            activechilds[childIndex].gameObject.SendMessage("EnterIntoBus");
 
-            f++;
+            childIndex++;
         }
 
 

@@ -66,24 +66,24 @@ public class ChildrenManager1 : MonoBehaviour
 
     }
 
-    int f;
+    int childIndex;
     IEnumerator MoveTowardsBus()
     {
         yield return new WaitForSeconds(2);
-        f = 0;
-        while (f < activechildren)
+        childIndex = 0;
+        while (childIndex < activechildren)
         {
             yield return new WaitForSeconds(0.4f);
-            activechilds[f].gameObject.GetComponent<Animator>().SetBool("walk", true);
-            activechilds[f].gameObject.GetComponent<Animator>().speed = 1.6f;
-            StartCoroutine(MoveObject(activechilds[f].gameObject.transform, activechilds[f].transform.position, queuepos[f].transform.position, 3f, activechilds[f].transform.rotation, queuepos[f].transform.rotation));
+            activechilds[childIndex].gameObject.GetComponent<Animator>().SetBool("walk", true);
+            activechilds[childIndex].gameObject.GetComponent<Animator>().speed = 1.6f;
+            StartCoroutine(MoveObject(activechilds[childIndex].gameObject.transform, activechilds[childIndex].transform.position, queuepos[childIndex].transform.position, 3f, activechilds[childIndex].transform.rotation, queuepos[childIndex].transform.rotation));
 
             // Sent 0.4 s after the 3 s move starts. The child's own EnterIntoBus waits 3 s before
             // heading to the bus.
             yield return new WaitForSeconds(0.4f);
-            activechilds[f].gameObject.SendMessage("EnterIntoBus");
+            activechilds[childIndex].gameObject.SendMessage("EnterIntoBus");
 
-            f++;
+            childIndex++;
         }
 
 

@@ -61,18 +61,18 @@ public class ChildrenTest : MonoBehaviour
     IEnumerator Start()
     {
 
-        string startingpos = gameObject.name;
+        string childName = gameObject.name;
 
-        if (gameObject.name == startingpos)
+        if (gameObject.name == childName)
         {
             for (int i = 0; i < 5; i++)
             {
                 yield return new WaitForSeconds(0.2f);
-                string dummy = startingpos + (i + 1).ToString();
-                var adummy = GameObject.Find(dummy);
-                if (adummy != null)
+                string markerName = childName + (i + 1).ToString();
+                var marker = GameObject.Find(markerName);
+                if (marker != null)
                 {
-                    points.Add(adummy);
+                    points.Add(marker);
                 }
             }
         }
@@ -235,8 +235,8 @@ public class ChildrenTest : MonoBehaviour
         {
 
             yield return new WaitForSeconds(0.85f);
-            var hold = Quaternion.Euler(newpoints[i].transform.eulerAngles.x, newpoints[i].transform.eulerAngles.y - 180, newpoints[i].transform.eulerAngles.z);
-            StartCoroutine(MoveObject(gameObject.transform, transform.position, newpoints[i].transform.position, 1f, transform.rotation, hold));
+            var rot = Quaternion.Euler(newpoints[i].transform.eulerAngles.x, newpoints[i].transform.eulerAngles.y - 180, newpoints[i].transform.eulerAngles.z);
+            StartCoroutine(MoveObject(gameObject.transform, transform.position, newpoints[i].transform.position, 1f, transform.rotation, rot));
             // The pause grows with the route, e.g. 7 points give 2.1 s per leg.
             yield return new WaitForSeconds(newpoints.Count * 0.3f);
             anim.SetBool("walk", true);
@@ -258,21 +258,20 @@ public class ChildrenTest : MonoBehaviour
         newpoints.Reverse();
         t1 = GameObject.Find("bustrigger");
         newpoints.Add(t1);
-        GameObject t2 = GameObject.Find("stop1");
-        newpoints.Add(t2);
-        string startingpos = gameObject.name;
+        newpoints.Add(GameObject.Find("stop1"));
+        string childName = gameObject.name;
 
-        if (gameObject.name == startingpos)
+        if (gameObject.name == childName)
         {
             for (int i = 0; i < 3; i++)
             {
                 yield return new WaitForSeconds(0.2f);
-                string dummy = startingpos + "d" + (i + 1).ToString();
-                print(dummy);
-                var adummy = GameObject.Find(dummy);
-                if (adummy != null)
+                string markerName = childName + "d" + (i + 1).ToString();
+                print(markerName);
+                var marker = GameObject.Find(markerName);
+                if (marker != null)
                 {
-                    points.Add(adummy);
+                    points.Add(marker);
                 }
             }
         }

@@ -24,15 +24,15 @@ public class ChildrenTest1 : MonoBehaviour {
 
 	IEnumerator Start()
 	{
-		string getname = gameObject.name;
-		if( gameObject.name ==   getname)
+		string childName = gameObject.name;
+		if( gameObject.name ==   childName)
 		{
 			for (int i = 0; i < 5; i++) {
 				yield return new WaitForSeconds (0.2f);
-				string dummy = getname + (i + 1).ToString ();
-				GameObject tt = GameObject.Find (dummy);
-				if (tt != null) {
-					points.Add (tt);
+				string markerName = childName + (i + 1).ToString ();
+				GameObject marker = GameObject.Find (markerName);
+				if (marker != null) {
+					points.Add (marker);
 				}
 			}
 		}
@@ -143,19 +143,18 @@ public class ChildrenTest1 : MonoBehaviour {
 		newpoints.Reverse ();
 		t1 = GameObject.Find ("bustrigger");
 		newpoints.Add (t1);
-		GameObject t2 = GameObject.Find ("stop1");
-		newpoints.Add (t2);
+		newpoints.Add (GameObject.Find ("stop1"));
 
-		string getname = gameObject.name;
-		if( gameObject.name ==   getname)
+		string childName = gameObject.name;
+		if( gameObject.name ==   childName)
 		{
 			for (int i = 0; i < 3; i++) {
 				yield return new WaitForSeconds (0.2f);
-				string dummy1 = getname+"d"+(i+1).ToString ();
-				print(dummy1);
-				GameObject tt = GameObject.Find (dummy1);
-				if (tt != null) {
-					points.Add (tt);
+				string markerName = childName+"d"+(i+1).ToString ();
+				print(markerName);
+				GameObject marker = GameObject.Find (markerName);
+				if (marker != null) {
+					points.Add (marker);
 				}
 			}
 
