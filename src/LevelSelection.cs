@@ -141,12 +141,12 @@ public class LevelSelection : MonoBehaviour {
 		}
 	}
 	
-	public void OpenLevel(GameObject name1)
+	public void OpenLevel(GameObject levelButton)
 	{
 		
 		for (int i = 0; i < levels.Length; i++)
 		{
-			if (name1 == levels[i].gameObject )
+			if (levelButton == levels[i].gameObject )
 			{
 				// The lock is identified by comparing sprites, so any level whose Image shows
 				// lockimg counts as locked, whatever UnlockedLevels says.
