@@ -267,7 +267,7 @@ namespace UnityEngine
 				}
 			foreach (var m in Scripts())
 				if (m.live && m.started) Call(m, "Update", null, out _);
-			foreach (var i in invokes.Where(i => i.due <= now + 1e-6).OrderBy(i => i.due).ToList())
+			foreach (var i in invokes.Where(i => Due(i.due)).OrderBy(i => i.due).ToList())
 			{
 				invokes.Remove(i);
 				if (i.owner) Call(i.owner, i.method, null, out _);
@@ -275,9 +275,9 @@ namespace UnityEngine
 			foreach (var c in coroutines.ToList())
 			{
 				if (!c.owner || !c.owner.gameObject.activeInHierarchy) coroutines.Remove(c);
-				else if (c.resumeFrame <= frame && c.resumeAt <= now + 1e-6) Advance(c);
+				else if (c.resumeFrame <= frame && Due(c.resumeAt)) Advance(c);
 			}
-			foreach (var d in toDestroy.Where(d => d.due <= now + 1e-6).ToList())
+			foreach (var d in toDestroy.Where(d => Due(d.due)).ToList())
 			{
 				toDestroy.Remove(d);
 				DestroyNow(d.o);
@@ -286,6 +286,9 @@ namespace UnityEngine
 			var next = nextScene ?? (loading != null && loading.allowSceneActivation ? loading.scene : null);
 			if (next != null) Load(next);
 		}
+
+		/// <summary>Whether a time has come, allowing for the rounding of the summed frame steps.</summary>
+		static bool Due(double at) => at <= now + 1e-6;
 
 		internal static List<GameObject> Live() => objects.Where(g => g.activeInHierarchy).ToList();
 
